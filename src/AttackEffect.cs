@@ -1,0 +1,10 @@
+using UnityEngine;
+
+[RequireComponent(typeof(Animator))]
+public class AttackEffect : MonoBehaviour
+{
+    public void Fire()
+    {
+        GetComponent<Animator>().SetTrigger("Fire");
+    }
+}

@@ -1,0 +1,22 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class RuneMenu : MonoBehaviour
+{
+    private Button _firstButton;
+
+    private void Awake()
+    {
+        _firstButton = GetComponentInChildren<Button>();
+    }
+
+    private void OnEnable()
+    {
+        _firstButton.Select();
+    }
+
+    public void OnButtonClick(int id)
+    {
+        MainGameManager.Instance.OnRuneSelected(id);
+    }
+}
