@@ -36,10 +36,15 @@ public class UIManager : MonoBehaviour
 	{
 		_animator = GetComponent<Animator>();
 		_input = GetComponent<PlayerInput>();
-		_input.actions["Back"].started += _ => OnBackPressed();
+		_input.actions["Back"].started += OnBackPressed;
 		_eventSystem = EventSystem.current;
 
 		Close();
+	}
+
+	private void OnDestroy()
+	{
+		_input.actions["Back"].started -= OnBackPressed;
 	}
 
 	public void Open()
@@ -109,7 +114,7 @@ public class UIManager : MonoBehaviour
         _isPaused = false;
     }
 
-	private void OnBackPressed()
+	private void OnBackPressed(InputAction.CallbackContext _)
 	{
 		if (_isOpen && !_isPaused)
 		{

@@ -1,0 +1,7 @@
+public enum BuffType
+{
+    ATTACK,
+    DEFENSE,
+    SPEED,
+    SWAP
+}

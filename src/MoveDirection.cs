@@ -1,0 +1,7 @@
+public enum MoveDirection
+{
+    North,
+    South,
+    West,
+    East
+}
