@@ -28,5 +28,6 @@ public class Buff
     public void Refresh(Buff newBuff)
     {
         Duration = newBuff.Duration;
+        _isNew = true;
     }
 }

@@ -1,0 +1,7 @@
+// Stand-in for Unity, written for these scripts.
+namespace UnityEngine.EventSystems
+{
+    public class BaseEventData
+    {
+    }
+}

@@ -1,0 +1,8 @@
+// Stand-in for Unity, written for these scripts.
+namespace UnityEngine.Rendering
+{
+    public class Volume : MonoBehaviour
+    {
+        public VolumeProfile profile;
+    }
+}
