@@ -6,13 +6,8 @@ using Xunit;
 
 public class AttackTests
 {
-    private static readonly string[] Actions = { "UP", "LEFT", "DOWN", "RIGHT" };
-
     private static Game Attack(Game game, string name) =>
         game.Run("click Attack", "click " + name, "wait 1.6", "press Any", "release Any", "wait 0.1");
-
-    private static string Key(Game game, string qte, int shift = 0) =>
-        Actions[("WASD".IndexOf(game.Get<TMP_Text>(qte + "Key").text) + shift) % 4];
 
     private static void Press(Game game, string key) => game.Run("press " + key, "release " + key);
 
@@ -27,7 +22,7 @@ public class AttackTests
     public void AHitLowersTheDragonsHpByItsDamage()
     {
         var game = Attack(Play.Fight(), "Triple Slash").Run("wait 1.3");
-        Press(game, Key(game, "Qte1"));
+        Press(game, game.Key("Qte1"));
         Assert.Equal(Hit, Colour(game.Run("wait 0.1"), "Qte1"));
         game.Run("wait 0.5");
         Assert.Equal("Damage1: text \"10\"", game.Look().Split('\n').First(l => l.StartsWith("Damage1")));
@@ -42,7 +37,7 @@ public class AttackTests
         foreach (var (wait, shift) in new[] { ("0.9", 0), ("1.4", 1), ("2.1", 0) })
         {
             var game = Attack(Play.Fight(), "Triple Slash").Run("wait " + wait);
-            Press(game, Key(game, "Qte1", shift));
+            Press(game, game.Key("Qte1", shift));
             Assert.Equal(Miss, Colour(game.Run("wait 0.1"), "Qte1"));
             Assert.Null(game.Find("Qte2"));
             game.Run("wait 2.5");
@@ -57,7 +52,7 @@ public class AttackTests
         foreach (var (interval, hit) in new[] { (0.2f, true), (0.5f, false) })
         {
             var game = Attack(Play.Fight(), "Bow Shot");
-            var key = Key(game, "MashQte");
+            var key = game.Key("MashQte");
             for (var t = 0f; t < 3.2f && game.Find("ShotQte") == null; t += interval)
             {
                 Press(game, key);
@@ -68,7 +63,7 @@ public class AttackTests
             Assert.NotNull(game.Find("ShotQte"));
         }
         var wrong = Attack(Play.Fight(), "Bow Shot");
-        var other = Key(wrong, "MashQte", 1);
+        var other = wrong.Key("MashQte", 1);
         Press(wrong, other);
         Press(wrong, other);
         Assert.Equal("", Colour(wrong.Run("wait 0.1"), "MashQte"));
@@ -79,14 +74,9 @@ public class AttackTests
     [Fact]
     public void AnAttackBuffMakesAHitDealFiveThirdsOfItsDamage()
     {
-        var game = Play.Fight("click Runes", "click ATTACK", "wait 1.6", "press Any", "release Any", "wait 1.1");
-        foreach (Match rune in Regex.Matches(game.Look(), @"^(Rune(#\d+)?): sprite attack-", RegexOptions.Multiline))
-        {
-            game.Run("click " + rune.Groups[1].Value);
-        }
-        game.Run("wait 16");
+        var game = Play.Fight().WinRunes("ATTACK").Run("wait 16");
         Attack(game, "Triple Slash").Run("wait 1.3");
-        Press(game, Key(game, "Qte1"));
+        Press(game, game.Key("Qte1"));
         game.Run("wait 0.7");
         Assert.Equal("16", game.Get<TMP_Text>("Damage1").text);
         game.Run("wait 1");

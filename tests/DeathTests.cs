@@ -1,28 +1,22 @@
-using System.Collections.Generic;
 using System.Linq;
 using TMPro;
 using UnityEngine;
-using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 
 public class DeathTests
 {
-    private static readonly Dictionary<string, string> Actions = new() { ["W"] = "UP", ["A"] = "LEFT", ["S"] = "DOWN", ["D"] = "RIGHT" };
-
-    private static string Selected() => EventSystem.current.currentSelectedGameObject?.name;
-
     [Fact]
     public void DeathStopsTimeWithRetrySelectedAndRetryRestoresAFullFightWithoutTutorials()
     {
         var game = Play.Fight("click Items", "wait 0.1", "click Slot1", "wait 13.5",
             "click Attack", "click Triple Slash", "wait 2", "press Any", "release Any", "wait 1.5");
-        var key = Actions[game.Get<TMP_Text>("Qte1Key").text];
+        var key = game.Key("Qte1");
         game.Run($"press {key}", $"release {key}", "wait 14", "click Attack", "click Triple Slash", "wait 14");
 
         Assert.Equal("You died.", game.Get<TMP_Text>("DeathCanvas").text);
         Assert.Equal(0f, Time.timeScale);
-        Assert.Equal("Retry", Selected());
+        Assert.Equal("Retry", Play.Selected());
         Assert.Equal(0.9f, game.Get<Slider>("DragonHpLeft").value, 2);
 
         game.Run("click Retry", "wait 3");

@@ -1,13 +1,10 @@
 using System.Linq;
 using System.Reflection;
-using System.Text.RegularExpressions;
 using TMPro;
 using Xunit;
 
 public class EnrageTests
 {
-    private static readonly string[] Actions = { "UP", "LEFT", "DOWN", "RIGHT" };
-
     private static Game Slash(Game game)
     {
         game.Run("click Attack", "click Triple Slash", "wait 1.6", "press Any", "release Any");
@@ -17,7 +14,7 @@ public class EnrageTests
             {
                 break;
             }
-            var key = Actions["WASD".IndexOf(game.Get<TMP_Text>(qte + "Key").text)];
+            var key = game.Key(qte);
             game.Run("press " + key, "release " + key);
         }
         return game;
@@ -51,11 +48,7 @@ public class EnrageTests
     [Fact]
     public void HalfHpEnragesTheDragonOnceAndZeroHpEndsTheFightInVictory()
     {
-        var game = Play.Fight("click Runes", "click DEFENSE", "wait 1.6", "press Any", "release Any", "wait 1.1");
-        foreach (Match rune in Regex.Matches(game.Look(), @"^(Rune(#\d+)?): sprite defense-", RegexOptions.Multiline))
-        {
-            game.Run("click " + rune.Groups[1].Value);
-        }
+        var game = Play.Fight().WinRunes("DEFENSE");
         Slash(NextTurn(Slash(NextTurn(game))));
         Assert.Null(game.Find("Qte3"));
         for (var i = 0; i < 60 && game.Find("FuryFight(Clone)") == null; i++)

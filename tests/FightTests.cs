@@ -1,8 +1,6 @@
 using System.Linq;
-using System.Text.RegularExpressions;
 using TMPro;
 using UnityEngine;
-using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 
@@ -24,7 +22,7 @@ public class FightTests
         Assert.Null(game.Find("LightningFight(Clone)"));
 
         game.Run("wait 2");
-        Assert.Equal("Attack", EventSystem.current.currentSelectedGameObject?.name);
+        Assert.Equal("Attack", Play.Selected());
         Assert.Equal("HP: 10/20", game.Get<TMP_Text>("HpPanel").text);
         Assert.StartsWith("Wings beat", Info(game));
     }
@@ -32,11 +30,7 @@ public class FightTests
     [Fact]
     public void HitsWithinOneSecondOfTheLastAreIgnoredAndDefenseHalvesThem()
     {
-        var game = Play.Fight("click Runes", "click DEFENSE", "wait 2", "press Any", "release Any", "wait 1.5");
-        foreach (Match rune in Regex.Matches(game.Look(), @"^(Rune(#\d+)?): sprite defense-", RegexOptions.Multiline))
-        {
-            game.Run("click " + rune.Groups[1].Value);
-        }
+        var game = Play.Fight().WinRunes("DEFENSE");
         for (var i = 0; i < 100 && game.Find("Player") == null; i++)
         {
             game.Run("wait 0.1");

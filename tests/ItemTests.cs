@@ -1,7 +1,6 @@
 using System.Linq;
 using TMPro;
 using UnityEngine;
-using UnityEngine.EventSystems;
 using Xunit;
 
 public class ItemTests
@@ -9,8 +8,6 @@ public class ItemTests
     private static string Text(Game game, string name) => game.Get<TMP_Text>(name).text;
 
     private static string[] Slots(Game game) => new[] { "Slot1", "Slot2", "Slot3" }.Select(s => Text(game, s)).ToArray();
-
-    private static string Selected() => EventSystem.current.currentSelectedGameObject?.name;
 
     [Fact]
     public void ClickedSlotUsesTheItemAtScrollOffsetPlusSlotAndHealsUpToTheMaximum()
@@ -35,12 +32,12 @@ public class ItemTests
         var thumb = game.Get<RectTransform>("ScrollThumb");
         game.Run("nav down", "wait 0.1", "nav down", "wait 0.1", "nav down", "wait 0.1");
         Assert.Equal(new[] { "Honey Cake", "Potion", "Elixir" }, Slots(game));
-        Assert.Equal("Slot3", Selected());
+        Assert.Equal("Slot3", Play.Selected());
         Assert.Equal(-48, thumb.anchoredPosition.y);
 
         game.Run("nav up", "nav up", "nav up", "wait 0.1", "nav up", "wait 0.1", "nav up", "wait 1.1");
         Assert.Equal(new[] { "Apple", "Bread", "Honey Cake" }, Slots(game));
-        Assert.Equal("Slot1", Selected());
+        Assert.Equal("Slot1", Play.Selected());
         Assert.Equal(0, thumb.anchoredPosition.y);
         Assert.Equal("A crisp red apple.\n+5 Health", Text(game, "Description"));
     }
@@ -58,6 +55,6 @@ public class ItemTests
         Assert.Equal("No items left", Text(game, "Slot1"));
         Assert.Null(game.Find("Slot2"));
         Assert.Equal("", Text(game, "Description"));
-        Assert.Null(Selected());
+        Assert.Null(Play.Selected());
     }
 }

@@ -1,7 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
+using TMPro;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -42,5 +46,28 @@ public static class Play
     public static T Get<T>(this Game game, string name) where T : Component
     {
         return game.Find(name).GetComponent<T>();
+    }
+
+    public static string Selected() => EventSystem.current.currentSelectedGameObject?.name;
+
+    public static string Key(this Game game, string qte, int shift = 0)
+    {
+        var actions = new[] { "UP", "LEFT", "DOWN", "RIGHT" };
+        return actions[("WASD".IndexOf(game.Get<TMP_Text>(qte + "Key").text) + shift) % 4];
+    }
+
+    public static Game RuneGame(this Game game, string kind)
+    {
+        return game.Run("click Runes", "click " + kind, "wait 1.6", "press Any", "release Any", "wait 1.1");
+    }
+
+    public static string[] Runes(this Game game, string sprite)
+    {
+        return Regex.Matches(game.Look(), $@"^(Rune(#\d+)?): sprite {sprite}", RegexOptions.Multiline).Select(m => m.Groups[1].Value).ToArray();
+    }
+
+    public static Game WinRunes(this Game game, string kind)
+    {
+        return game.RuneGame(kind).Run(game.Runes(kind.ToLower() + "-").Select(rune => "click " + rune).ToArray());
     }
 }

@@ -6,14 +6,6 @@ using Xunit;
 
 public class RuneTests
 {
-    private static Game Runes(Game game, string kind) =>
-        game.Run("click Runes", "click " + kind, "wait 1.6", "press Any", "release Any", "wait 1.1");
-
-    private static string[] Names(Game game, string sprite) => Regex.Matches(game.Look(), $@"^(Rune(#\d+)?): sprite {sprite}", RegexOptions.Multiline)
-        .Select(m => m.Groups[1].Value).ToArray();
-
-    private static Game Click(Game game, string kind) => game.Run(Names(game, kind + "-").Select(n => "click " + n).ToArray());
-
     private static string[] Buffs(Game game) => Regex.Matches(game.Look(), @"^BuffItem\(Clone\)(#\d)?: text ""([^""]*)""", RegexOptions.Multiline)
         .Select(m => m.Groups[2].Value).ToArray();
 
@@ -35,7 +27,7 @@ public class RuneTests
     [Fact]
     public void FindingTheFourRunesGivesTheirBuffOnThePanel()
     {
-        var game = Click(Runes(Play.Fight(), "DEFENSE"), "defense");
+        var game = Play.Fight().WinRunes("DEFENSE");
         Assert.Equal(4, Regex.Matches(game.Look(), @"^Find\d: sprite defense-\d \[rune-found\]", RegexOptions.Multiline).Count);
         game.Run("wait 2");
         Assert.Contains("\nBuffItem(Clone): text \"DEFENSE |||\" #3366E6\nBuffIcon: image buff-defense\n", game.Look());
@@ -44,8 +36,8 @@ public class RuneTests
     [Fact]
     public void EachWrongRuneCostsTimeOnceAndTheTimeRunningOutGivesNoBuff()
     {
-        var game = Runes(Play.Fight(), "SPEED");
-        var wrong = Names(game, "(attack|swap)-");
+        var game = Play.Fight().RuneGame("SPEED");
+        var wrong = game.Runes("(attack|swap)-");
         game.Run("click " + wrong[0], "click " + wrong[0], "click " + wrong[1], "wait 3.8");
         Assert.DoesNotContain("vfx FailVfx: on", Play.Events);
         game.Run("wait 0.8");
@@ -58,13 +50,13 @@ public class RuneTests
     [Fact]
     public void BuffsLoseAMarkEachTurnAfterTheFirstGoWhenSpentAndRefresh()
     {
-        var game = NextTurn(Click(Runes(Play.Fight(), "DEFENSE"), "defense"));
+        var game = NextTurn(Play.Fight().WinRunes("DEFENSE"));
         Assert.Equal(new[] { "DEFENSE |||" }, Buffs(game));
-        NextTurn(Click(Runes(game, "ATTACK"), "attack"));
+        NextTurn(game.WinRunes("ATTACK"));
         Assert.Equal(new[] { "DEFENSE ||", "ATTACK |||" }, Buffs(game));
         NextTurn(game.Run("click Items", "wait 0.1", "click Slot1"));
         Assert.Equal(new[] { "DEFENSE |", "ATTACK ||" }, Buffs(game));
-        Click(Runes(game, "ATTACK"), "attack").Run("wait 2");
+        game.WinRunes("ATTACK").Run("wait 2");
         Assert.Equal(new[] { "DEFENSE |", "ATTACK |||" }, Buffs(game));
         NextTurn(game);
         Assert.Equal(new[] { "ATTACK |||" }, Buffs(game));
@@ -73,7 +65,7 @@ public class RuneTests
     [Fact]
     public void SwapMovesTheFightOrderOnAndTheWarningBecomesTheNextFightsWarning()
     {
-        var game = Click(Runes(Play.Fight(), "SWAP"), "swap");
+        var game = Play.Fight().WinRunes("SWAP");
         var text = () => string.Join("\n", Regex.Replace(game.Find("InfoText")?.GetComponent<TMP_Text>().text ?? "", "<[^>]*>", "")
             .Split('\n').Select(l => l.TrimEnd()));
         var shown = false;
