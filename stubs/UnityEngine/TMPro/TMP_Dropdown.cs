@@ -124,15 +124,6 @@ namespace TMPro
         public class OptionData
         {
             public string text;
-
-            public OptionData()
-            {
-            }
-
-            public OptionData(string text)
-            {
-                this.text = text;
-            }
         }
     }
 }
