@@ -4,10 +4,9 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public class Animator : Behaviour
+    public class Animator : ReportedBehaviour
     {
         [NonSerialized] private string _state;
-        [NonSerialized] private bool _wasOff;
         [NonSerialized] private Dictionary<string, float> _floats;
 
         public void SetTrigger(string name)
@@ -29,27 +28,6 @@ namespace UnityEngine
             }
         }
 
-        private void Awake()
-        {
-            _wasOff = !enabled;
-        }
-
-        private void OnEnable()
-        {
-            if (_wasOff)
-            {
-                _wasOff = false;
-                Engine.Event("animator " + gameObject.name + ": enabled True");
-            }
-        }
-
-        private void OnDisable()
-        {
-            if (!enabled)
-            {
-                _wasOff = true;
-                Engine.Event("animator " + gameObject.name + ": enabled False");
-            }
-        }
+        internal override string EnabledEvent(bool on) => "animator " + gameObject.name + ": enabled " + on;
     }
 }

@@ -11,6 +11,6 @@ namespace UnityEngine
             set => localPosition = new Vector3(value.x, value.y, localPosition.z);
         }
 
-        public Rect rect => new Rect(-sizeDelta.x / 2, -sizeDelta.y / 2, sizeDelta.x, sizeDelta.y);
+        public Rect rect => new Rect(sizeDelta.y);
     }
 }

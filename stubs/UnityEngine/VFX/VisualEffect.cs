@@ -4,9 +4,8 @@ using System.Collections.Generic;
 
 namespace UnityEngine.VFX
 {
-    public class VisualEffect : Behaviour
+    public class VisualEffect : ReportedBehaviour
     {
-        [NonSerialized] private bool _wasOff;
         [NonSerialized] private Dictionary<string, float> _floats;
 
         public void SetFloat(string name, float f)
@@ -14,27 +13,6 @@ namespace UnityEngine.VFX
             (_floats ??= new Dictionary<string, float>())[name] = f;
         }
 
-        private void Awake()
-        {
-            _wasOff = !enabled;
-        }
-
-        private void OnEnable()
-        {
-            if (_wasOff)
-            {
-                _wasOff = false;
-                Engine.Event("vfx " + gameObject.name + ": on");
-            }
-        }
-
-        private void OnDisable()
-        {
-            if (!enabled)
-            {
-                _wasOff = true;
-                Engine.Event("vfx " + gameObject.name + ": off");
-            }
-        }
+        internal override string EnabledEvent(bool on) => "vfx " + gameObject.name + (on ? ": on" : ": off");
     }
 }
