@@ -44,7 +44,7 @@ public class IntroCamera : MonoBehaviour
 
         _spriteMaskTransform.position = newV;
 
-        var backgroundMovement = _maxBackgroundScroll - newX / (_maxX - _minX) * (_maxBackgroundScroll - _minBackgroundScroll);
+        var backgroundMovement = _maxBackgroundScroll - (newX - _minX) / (_maxX - _minX) * (_maxBackgroundScroll - _minBackgroundScroll);
         newV.x += backgroundMovement;
 
         _backgroundTransform.position = newV;

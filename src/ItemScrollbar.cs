@@ -18,6 +18,9 @@ public class ItemScrollbar : MonoBehaviour
         // ratio of exactly 1 gives a full-height thumb.
         var ratio = displayItems / (float)totalItems;
 
+        _transform = GetComponent<RectTransform>();
+        _totalItems = totalItems;
+
         if (ratio > 1f)
         {
             gameObject.SetActive(false);
@@ -27,11 +30,8 @@ public class ItemScrollbar : MonoBehaviour
         var parent = transform.parent.GetComponent<RectTransform>();
         _parentHeight = parent.rect.height;
 
-        _transform = GetComponent<RectTransform>();
         _transform.sizeDelta = new Vector2(0f, _parentHeight * ratio);
         _transform.anchoredPosition = Vector2.zero;
-
-        _totalItems = totalItems;
     }
 
     /// <summary>

@@ -59,7 +59,7 @@ public class ItemScroller : MonoBehaviour
         DisplayItems();
 
         // With no items, slot 0 shows the store's empty text, the description is cleared and
-        // nothing is selected, so no item can be clicked.
+        // nothing is selected; the slot and the arrows then do nothing.
         if (_displayedItems == 0)
         {
             _itemSlots[0].gameObject.SetActive(true);
@@ -77,6 +77,11 @@ public class ItemScroller : MonoBehaviour
 
     private void OnItemClick(int idx)
     {
+        if (_displayedItems == 0)
+        {
+            return;
+        }
+
         transform.parent.gameObject.SetActive(false);
 
         // The store index is the offset plus the slot, so slot 1 at offset 2 uses item 3.
@@ -87,6 +92,11 @@ public class ItemScroller : MonoBehaviour
 
     private void OnItemSelected(int idx)
     {
+        if (_displayedItems == 0)
+        {
+            return;
+        }
+
         var desc = _itemStore.Items[_scrollOffset + idx].Description;
         
         _descriptionText.SetText(desc);
@@ -94,6 +104,11 @@ public class ItemScroller : MonoBehaviour
 
     private IEnumerator OnUpScroll()
     {
+        if (_displayedItems == 0)
+        {
+            yield break;
+        }
+
         // Selecting the up arrow scrolls by one, stopping at 0.
         _scrollOffset = Mathf.Max(0, _scrollOffset - 1);
         
@@ -109,6 +124,11 @@ public class ItemScroller : MonoBehaviour
 
     private IEnumerator OnDownScroll()
     {
+        if (_displayedItems == 0)
+        {
+            yield break;
+        }
+
         // The offset is capped at ItemCount - 3 and never below 0. With 5 items the last offset is
         // 2, which shows items 2 to 4.
         _scrollOffset = Mathf.Min(_scrollOffset + 1, Mathf.Max(0, _itemStore.ItemCount - 3));

@@ -14,9 +14,10 @@ public class PlayerHpSo : ScriptableObject
         get => _hp;
         private set
         {
+            var wasAlive = _hp > 0;
             _hp = value;
             
-            if (_hp <= 0)
+            if (_hp <= 0 && wasAlive)
             {
                 OnDeath();
             }

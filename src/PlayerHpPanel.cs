@@ -11,6 +11,7 @@ public class PlayerHpPanel : MonoBehaviour
 
 	public void Show(int curHp, int maxHp)
 	{
+		StopAllCoroutines();
 		Refresh(curHp, maxHp);
 		gameObject.SetActive(true);
 		_animator.SetTrigger("Open");

@@ -82,8 +82,9 @@ public class TitleManager : MonoBehaviour
 
         foreach (var line in lines)
         {
-            // Keeps only the first character of every line, so "Ab\nCd" becomes "A\nC\n".
-            excitement += line[0] + "\n";
+            // Keeps only the first character of every line, so "Ab\nCd" becomes "A\nC\n"; an
+            // empty line stays empty.
+            excitement += line.Substring(0, Mathf.Min(1, line.Length)) + "\n";
         }
 
         _txtBack.text = excitement;

@@ -51,7 +51,7 @@ public class TypingText : MonoBehaviour
 	private IEnumerator Replace(string text)
 	{
 		string linebreaks = "\n";
-		string[] old = _text.text.Split(linebreaks, System.StringSplitOptions.None);
+		string[] old = _text.GetParsedText().Split(linebreaks, System.StringSplitOptions.None);
 		string[] next = text.Split(linebreaks, System.StringSplitOptions.None);
 
 		var totalLen = 0;    // Including all linebreaks.
@@ -70,7 +70,7 @@ public class TypingText : MonoBehaviour
 				totalLen++;
 			}
 
-			var oldLine = old[i];
+			var oldLine = i < old.Length ? old[i] : "";
 			var nextLine = next[i];
 			var len = Mathf.Max(oldLine.Length, nextLine.Length);
 			totalLen += len;

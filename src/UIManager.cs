@@ -109,7 +109,10 @@ public class UIManager : MonoBehaviour
 
 	public void OnPauseMenuClose()
 	{
-        UISoundManager.Instance.MuteNextSound();
+        if (_selectedGo != null)
+        {
+            UISoundManager.Instance.MuteNextSound();
+        }
         _eventSystem.SetSelectedGameObject(_selectedGo);
         _isPaused = false;
     }

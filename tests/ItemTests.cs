@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Reflection;
 using TMPro;
 using UnityEngine;
 using Xunit;
@@ -56,5 +57,23 @@ public class ItemTests
         Assert.Null(game.Find("Slot2"));
         Assert.Equal("", Text(game, "Description"));
         Assert.Null(Play.Selected());
+
+        game.Run("click Slot1", "nav down", "wait 0.1", "select Slot1", "nav up", "wait 0.1");
+        Assert.Equal("No items left", Text(game, "Slot1"));
+        Assert.DoesNotContain(Play.Events, e => e.StartsWith("exception"));
+    }
+
+    [Fact]
+    public void FewerItemsThanSlotsHideTheScrollbarAndScrollingKeepsTheBottomSlot()
+    {
+        var game = Play.Fight();
+        var store = (ItemStoreSO)typeof(ItemManager).GetField("_itemStore", BindingFlags.Instance | BindingFlags.NonPublic)
+            .GetValue(game.Get<ItemManager>("ItemManager"));
+        store.Items.RemoveRange(0, 3);
+        game.Run("click Items", "wait 0.1", "nav down", "nav down", "wait 0.1");
+
+        Assert.Null(game.Find("ScrollThumb"));
+        Assert.Equal("Slot2", Play.Selected());
+        Assert.DoesNotContain(Play.Events, e => e.StartsWith("exception"));
     }
 }

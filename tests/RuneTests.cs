@@ -9,6 +9,9 @@ public class RuneTests
     private static string[] Buffs(Game game) => Regex.Matches(game.Look(), @"^BuffItem\(Clone\)(#\d)?: text ""([^""]*)""", RegexOptions.Multiline)
         .Select(m => m.Groups[2].Value).ToArray();
 
+    private static string Shown(Game game) => string.Join("\n", Regex.Replace(game.Find("InfoText")?.GetComponent<TMP_Text>().text ?? "", "<[^>]*>", "")
+        .Split('\n').Select(l => l.TrimEnd()));
+
     private static bool Until(Game game, Func<bool> done, float seconds = 30)
     {
         for (var t = 0f; t < seconds && !done(); t += 1 / 60f)
@@ -66,15 +69,28 @@ public class RuneTests
     public void SwapMovesTheFightOrderOnAndTheWarningBecomesTheNextFightsWarning()
     {
         var game = Play.Fight().WinRunes("SWAP");
-        var text = () => string.Join("\n", Regex.Replace(game.Find("InfoText")?.GetComponent<TMP_Text>().text ?? "", "<[^>]*>", "")
-            .Split('\n').Select(l => l.TrimEnd()));
         var shown = false;
         Assert.True(Until(game, () =>
         {
-            shown |= text() == "Wings beat above.\nJump the dragon's dive.";
+            shown |= Shown(game) == "Wings beat above.\nJump the dragon's dive.";
             return game.Find("FlyByFight(Clone)") != null;
         }, 12));
         Assert.Null(game.Find("LightningFight(Clone)"));
         Assert.True(shown);
+    }
+
+    [Fact]
+    public void TheWarningIsReplacedByALongerTextAndThatTextIsReplacedAgain()
+    {
+        var game = Play.Fight();
+        var info = game.Get<TypingText>("InfoText");
+        info.ReplaceText("One\nTwo\nThree");
+        game.Run("wait 2");
+        Assert.Equal("One\nTwo\nThree", Shown(game));
+
+        info.ReplaceText("Four\nFive");
+        game.Run("wait 2");
+        Assert.Equal("Four\nFive", Shown(game));
+        Assert.DoesNotContain(Play.Events, e => e.StartsWith("exception"));
     }
 }

@@ -28,4 +28,16 @@ public class TitleTests
         Assert.Single(Play.Events, e => e == "scene loaded: Intro (1)");
         Assert.StartsWith("scene Intro (1)", game.Look());
     }
+
+    [Fact]
+    public void AStoryEndingInALineBreakKeepsTheEmptyLineAndStillContinues()
+    {
+        var game = Play.Start(0);
+        game.Get<TMP_Text>("StoryFore").text += "\n";
+        game.Run("wait 11");
+        Assert.Equal("H\nU\nS\nH\n\n", game.Get<TMP_Text>("StoryCenter").text);
+
+        game.Run("wait 2", "press Any", "release Any", "wait 0.1");
+        Assert.Single(Play.Events, e => e == "scene loaded: Intro (1)");
+    }
 }

@@ -8,5 +8,7 @@ namespace UnityEngine
         public Coroutine StartCoroutine(IEnumerator routine) => Coroutine.Start(this, routine);
 
         public void StopCoroutine(IEnumerator routine) => Coroutine.Stop(this, routine);
+
+        public void StopAllCoroutines() => Coroutine.StopAll(this);
     }
 }

@@ -5,5 +5,7 @@ namespace TMPro
     {
         public string text = "";
         public UnityEngine.Color color = UnityEngine.Color.white;
+
+        public string GetParsedText() => System.Text.RegularExpressions.Regex.Replace(text, "<[^>]*>", "");
     }
 }
