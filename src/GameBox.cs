@@ -108,7 +108,7 @@ public class GameBox : MonoBehaviour
 
     private Vector4 GetStatePos()
     {
-        float y = state switch
+        float width = state switch
         {
             State.CLOSED => wClosed,
             State.ATTACK => 6,
@@ -117,7 +117,7 @@ public class GameBox : MonoBehaviour
             _ => 0
         };
 
-        float x = state switch
+        float height = state switch
         {
             State.CLOSED => hClosed,
             State.ATTACK => 5,
@@ -134,7 +134,7 @@ public class GameBox : MonoBehaviour
             _ => 0
         };
 
-        return new Vector4(-4 + yShift + x, -y / 2, -4 + yShift, y / 2);
+        return new Vector4(yClosed + yShift + height, -width / 2, yClosed + yShift, width / 2);
     }
 
 

@@ -26,7 +26,7 @@ public class ItemButton : MonoBehaviour, ISelectHandler
         OnClick?.Invoke();
     }
 
-    public void OnSelect(BaseEventData a)
+    public void OnSelect(BaseEventData eventData)
     {
         OnSelected?.Invoke();
     }

@@ -10,7 +10,7 @@ public class ItemScrollButton : MonoBehaviour, ISelectHandler
 {
     public event Action OnSelected;
 
-    public void OnSelect(BaseEventData a)
+    public void OnSelect(BaseEventData eventData)
     {
         OnSelected?.Invoke();
     }

@@ -156,12 +156,12 @@ public class PlayerController : MonoBehaviour
         _rb.gravityScale = _rb.velocity.y < 0f ? _gravScale * _fallGravityMult : _gravScale;
     }
 
-    private void OnJumpDown(InputAction.CallbackContext a)
+    private void OnJumpDown(InputAction.CallbackContext context)
     {
         _jumpInputTimer = _jumpInputTime;
     }
 
-    private void OnJumpUp(InputAction.CallbackContext a)
+    private void OnJumpUp(InputAction.CallbackContext context)
     {
         if (_rb.velocity.y > 0f && _isJumping)
         {

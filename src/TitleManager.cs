@@ -77,19 +77,19 @@ public class TitleManager : MonoBehaviour
         
         yield return new WaitForSeconds(3f);
         
-        var excitement = "";
+        var initials = "";
         var lines = story.Split("\n");
 
         foreach (var line in lines)
         {
             // Keeps only the first character of every line, so "Ab\nCd" becomes "A\nC\n"; an
             // empty line stays empty.
-            excitement += line.Substring(0, Mathf.Min(1, line.Length)) + "\n";
+            initials += line.Substring(0, Mathf.Min(1, line.Length)) + "\n";
         }
 
-        _txtBack.text = excitement;
-        _txtCent.text = excitement;
-        _txtFore.text = excitement;
+        _txtBack.text = initials;
+        _txtCent.text = initials;
+        _txtFore.text = initials;
 
         _imgDog.SetActive(true);
 
@@ -99,7 +99,7 @@ public class TitleManager : MonoBehaviour
         _canvasAnimator.SetTrigger("Start");
     }
 
-    private void Continue(InputAction.CallbackContext a)
+    private void Continue(InputAction.CallbackContext context)
     {
         // Unsubscribing before the load means a second press cannot start another load.
         _input.actions["Any"].performed -= Continue;
