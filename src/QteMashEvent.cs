@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using System.Linq;
 using TMPro;
 using UnityEngine;
 using UnityEngine.InputSystem;
@@ -42,7 +41,7 @@ public class QteMashEvent : Qte
         enabled = true;
         _key = key;
 
-        foreach (QteMetrics.QteKey currKey in Enum.GetValues(typeof(QteMetrics.QteKey)).Cast<QteMetrics.QteKey>())
+        foreach (QteMetrics.QteKey currKey in Enum.GetValues(typeof(QteMetrics.QteKey)))
         {
             if (_key == currKey)
             {
@@ -96,7 +95,7 @@ public class QteMashEvent : Qte
         _actionSprite.color = success ? QteMetrics.SuccessColor : QteMetrics.FailureColor;
         _timingSprite.color = success ? QteMetrics.SuccessColor : QteMetrics.FailureColor;
 
-        foreach (QteMetrics.QteKey currKey in Enum.GetValues(typeof(QteMetrics.QteKey)).Cast<QteMetrics.QteKey>())
+        foreach (QteMetrics.QteKey currKey in Enum.GetValues(typeof(QteMetrics.QteKey)))
         {
             if (_key == currKey)
             {

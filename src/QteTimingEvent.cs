@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using System.Linq;
 using TMPro;
 using UnityEngine;
 using UnityEngine.InputSystem;
@@ -39,7 +38,7 @@ public class QteTimingEvent : Qte
         enabled = true;
         _key = key;
 
-        foreach (QteMetrics.QteKey currKey in Enum.GetValues(typeof(QteMetrics.QteKey)).Cast<QteMetrics.QteKey>())
+        foreach (QteMetrics.QteKey currKey in Enum.GetValues(typeof(QteMetrics.QteKey)))
         {
             if (_key == currKey)
             {
@@ -92,7 +91,7 @@ public class QteTimingEvent : Qte
         _actionSprite.color = success ? QteMetrics.SuccessColor : QteMetrics.FailureColor;
         _timingSprite.color = success ? QteMetrics.SuccessColor : QteMetrics.FailureColor;
 
-        foreach (QteMetrics.QteKey currKey in Enum.GetValues(typeof(QteMetrics.QteKey)).Cast<QteMetrics.QteKey>())
+        foreach (QteMetrics.QteKey currKey in Enum.GetValues(typeof(QteMetrics.QteKey)))
         {
             if (_key == currKey)
             {

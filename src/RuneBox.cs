@@ -44,8 +44,7 @@ public class RuneBox : MonoBehaviour
 
 	public void SetWrongCount(int cnt)
 	{
-		float val = cnt;
-		_flames.material.SetFloat("_FireIntensity", val);
+		_flames.material.SetFloat("_FireIntensity", cnt);
 	}
 
 	public void Close()

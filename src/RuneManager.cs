@@ -107,7 +107,7 @@ public class RuneManager : MonoBehaviour
 		Buff buff = null;
 		if (success)
 		{
-			buff = new Buff((BuffType)_activeRune, _activeRune == 3 ? 0 : _buffDuration);
+			buff = new Buff((BuffType)_activeRune, (BuffType)_activeRune == BuffType.SWAP ? 0 : _buffDuration);
 		}
 
 		MainGameManager.Instance.OnRuneFinish(buff);
